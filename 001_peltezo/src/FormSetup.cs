@@ -64,6 +64,7 @@ namespace peltezo
 			if (cbInterface.SelectedIndex == 0) //UART
 			{
 				_frmMain.ProgramSettings.Interface = Interface.Uart;
+				radioBRate_Changed(sender, e); // the baud choice replaces SPI's sc1
 				cbPort.Enabled = true;
 
 				string[] ports = SerialPort.GetPortNames();
@@ -134,6 +135,7 @@ namespace peltezo
                 _frmMain.ProgramSettings.BRate = BRate.br9;
                 radBtnBR1.Checked = false;
             }
+            _frmMain.ShowSettings();
         }
 
         /// <summary>
@@ -238,7 +240,6 @@ namespace peltezo
             radBtnBR9.Enabled = false;
 
 			this._frmMain.ProgramSettings.GsVersion = GsVersion.None;
-			this._frmMain.ProgramSettings.Port = "";
 
 			this._frmMain.ProgramSettings.MacAddress = "";
 			this._frmMain.ProgramSettings.Silicon = "";
@@ -252,6 +253,8 @@ namespace peltezo
 				cbInterface.SelectedIndex = 1;
 				cbInterface.SelectedIndex = 0;
 			}
+			// After the toggle, whose SPI pass stores "Port 0".
+			this._frmMain.ProgramSettings.Port = "";
 
 			txtMacAddress.Text = "";
 			txtModuleType.Text = "";
