@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using peltezo;
 using Xunit;
@@ -107,9 +109,19 @@ namespace Tests
 				Assert.True(Ui.Find<Button>(setup, "btnPreviousVersion").Enabled);
 				Assert.True(Ui.Find<Button>(setup, "btnFactoryVersion").Enabled);
 
+				// A valid previous image does not make up for an invalid current one.
+				Ui.Pick(setup, "btnCurrentVersion", Bin("bad.bin", 'x'));
+				Ui.Pick(setup, "btnPreviousVersion", Bin("previous.bin", 'w'));
+				Assert.False(Ui.Find<Button>(setup, "btnProgramFlash").Enabled);
+
 				Ui.Pick(setup, "btnCurrentVersion", Bin("fw.bin", 'w'));
 				Assert.Contains("A Valid Current Version Firmware Image was Selected!!", Ui.Log(main));
 				Assert.True(Ui.Find<Button>(setup, "btnProgramFlash").Enabled);
+
+				// A two-copy superblock picked now closes the factory picker and sets two copies.
+				Ui.Pick(setup, "btnSB", Bin("sb2.bin", 'l', 0xFF));
+				Assert.Equal(ImageCopies.ic2, main.ProgramSettings.ImageCopies);
+				Assert.False(Ui.Find<Button>(setup, "btnFactoryVersion").Enabled);
 
 				Ui.Find<RadioButton>(setup, "radBtnOne").Checked = true;
 				Assert.Equal(ImageCopies.ic1, main.ProgramSettings.ImageCopies);
@@ -140,10 +152,15 @@ namespace Tests
 			FormSetup setup;
 			using (FormMain main = StartChecked("GS2100MIE", out setup))
 			{
-				string superblock = Bin("sb.bin", 'l', 0xFF);
+				string superblock = Bin("sb.bin", 'l');
 				string image = Bin("fw.bin", 'w');
 				Ui.Pick(setup, "btnSB", superblock);
 				Ui.Pick(setup, "btnCurrentVersion", image);
+				// All three paths filled, then Single Image: one copy is written.
+				Ui.Find<RadioButton>(setup, "radBtnAll").Checked = true;
+				Ui.Pick(setup, "btnPreviousVersion", Bin("previous.bin", 'w'));
+				Ui.Pick(setup, "btnFactoryVersion", Bin("factory.bin", 'w'));
+				Ui.Find<RadioButton>(setup, "radBtnOne").Checked = true;
 				Ui.Click(setup, "btnProgramFlash");
 				Ui.WaitFor(() => Ui.Log(main).Contains("Finished Programming Module Flash !!!"));
 
@@ -170,6 +187,14 @@ namespace Tests
 
 				Ui.Pick(setup, "btnSB", Bin("bad.bin", 'x'));
 				Assert.Contains("An Invalid SuperBlock Image was Selected!!", Ui.Log(main));
+				Assert.False(Ui.Find<Button>(setup, "btnProgramFlash").Enabled);
+
+				// A file too short to hold the copy mark is no superblock either.
+				string shortFile = Path.Combine(_folder, "short.bin");
+				File.WriteAllBytes(shortFile, new byte[] { (byte)'f', (byte)'l', (byte)'o', (byte)'k' });
+				Ui.Pick(setup, "btnSB", Bin("sb3.bin", 'l', 0x12));
+				Ui.Pick(setup, "btnSB", shortFile);
+				Assert.EndsWith("An Invalid SuperBlock Image was Selected!!" + Environment.NewLine, Ui.Log(main));
 				Assert.False(Ui.Find<Button>(setup, "btnProgramFlash").Enabled);
 			}
 		}
@@ -210,6 +235,35 @@ namespace Tests
 			Assert.Equal(Constants.SUCCESS, DosCommandSet.ProgramWlanAppsFlash(messages.AddRange, GsVersion.Gs2011MIE, ImageCopies.ic3, BRate.br1,
 				new[] { superblock, image, image, image, "-S7" }));
 			Assert.Equal(new[] { "-c1", "-c2", "-c3" }, FlasherRuns().Skip(1).Select(run => run.Split(' ')[0]));
+
+			// Over SPI no copy gets the 921600 switch -x.
+			File.Delete(FlasherLog);
+			DosCommandSet.ProgramWlanAppsFlash(messages.AddRange, GsVersion.Gs2011MIE, ImageCopies.ic3, BRate.sc1, new[] { superblock, image, image, image, "" });
+			Assert.Equal(4, FlasherRuns().Length);
+			Assert.DoesNotContain(FlasherRuns(), run => run.Contains(" -x "));
+		}
+
+		// A flasher still running at its timeout is stopped: the check's silent runs and the
+		// erase and program runs alike. A timeout of 0 ms is one that every run outlasts.
+		[Fact]
+		public void AFlasherPastItsTimeoutIsStopped()
+		{
+			string flasher = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "flasher", "peltezo.exe");
+			BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Static;
+			MethodInfo noUpdate = typeof(DosCommandSet).GetMethod("runCommandLineAsyncNoUpdate", flags);
+			MethodInfo withUpdate = typeof(DosCommandSet).GetMethod("runCommandLineAsyncWithUpdate", flags, null,
+				new[] { typeof(List<string>), typeof(string), typeof(string), typeof(int), typeof(MethodWithStringsListParam) }, null);
+			List<string> messages = new List<string>();
+
+			Tuple<int, List<string>, List<string>> check = (Tuple<int, List<string>, List<string>>)noUpdate.Invoke(null, new object[] { flasher, "-w -v", 0 });
+			int erase = (int)withUpdate.Invoke(null, new object[] { new List<string>(), flasher, "-E 0x00 0x200000 -v", 0, new MethodWithStringsListParam(messages.AddRange) });
+
+			Assert.Equal(Constants.FAIL_RET, check.Item1);
+			Assert.Equal(Constants.FAIL_RET, erase);
+			Assert.Contains("-------- Time out and Aborted --------", messages);
+			// Left running, either would finish and log its run well within this.
+			Thread.Sleep(3000);
+			Assert.False(File.Exists(FlasherLog));
 		}
 
 		[Fact]

@@ -149,9 +149,12 @@ namespace peltezo
                             if (process != null)
                             {
                                 // Reading is cancelled before Close, so the handlers stop
-                                // forwarding lines once the timeout is reported.
+                                // forwarding lines once the timeout is reported. A flasher still
+                                // running is stopped, so it no longer holds the port.
                                 process.CancelErrorRead();
                                 process.CancelOutputRead();
+                                if (!process.HasExited)
+                                    process.Kill();
                                 process.Close();
                             }
                             if (SetUserMessage != null)
@@ -247,6 +250,8 @@ namespace peltezo
                             {
                                 process.CancelErrorRead();
                                 process.CancelOutputRead();
+                                if (!process.HasExited)
+                                    process.Kill();
                                 process.Close();
                             }
 
@@ -482,7 +487,7 @@ namespace peltezo
                     commandLineArgs = String.Format(@" -c1 -n1 -1  ""{0}"" -2 ""{1}"" {2} -x -v",
                                                             fotaFile, firmwareFile, port);
                 if (br == BRate.sc1)
-                    commandLineArgs = String.Format(@" -c1 -n1 -1  ""{0}"" -2 ""{1}"" -x -v",
+                    commandLineArgs = String.Format(@" -c1 -n1 -1  ""{0}"" -2 ""{1}"" -v",
                                                             fotaFile, firmwareFile);
 
                 r = runCommandLineAsyncWithUpdate(new List<string>(), _DosCommandPath + @"peltezo.exe",

@@ -15,11 +15,13 @@ namespace peltezo
 		private string _lastFolderSelectionAPP_FW = "";
 
 		/// <summary>
-		/// FLOK is set by superblock validation and FWOK by image validation. Both start false, so
-		/// the program button stays disabled until files have been chosen.
+		/// FLOK is set by superblock validation and FWOK by image validation; CurrentFWOK keeps the
+		/// current image's own result. All start false, so the program button stays disabled until
+		/// files have been chosen.
 		/// </summary>
 		private bool FLOK = false;
 		private bool FWOK = false;
+		private bool CurrentFWOK = false;
 
 		public FormSetup(FormMain frmMain)
 		{
@@ -42,9 +44,9 @@ namespace peltezo
         void EnableProgramFlashButton()
         {
             // Programming needs a superblock path and a current image path, and both must have
-            // passed validation. FWOK reflects only the most recently validated image, whether
-            // current, previous or factory.
-            if (txtSB.Text != "" && txtCurrentVersion.Text != "" && FLOK && FWOK)
+            // passed validation. FWOK reflects the most recently validated image, whether
+            // current, previous or factory, and CurrentFWOK the current image.
+            if (txtSB.Text != "" && txtCurrentVersion.Text != "" && FLOK && FWOK && CurrentFWOK)
             {
                 btnProgramFlash.Enabled = true;
             }
@@ -408,10 +410,11 @@ namespace peltezo
 
                 byte[] rawimage = File.ReadAllBytes(ofdAPP_FW.FileName);
 
-                // The first four bytes must match a fixed superblock signature, or the file is
-                // rejected and FLOK is cleared. The path stays in txtSB either way, so the program
-                // button depends on FLOK and not on the text.
-                if (rawimage[0] == 102 && rawimage[1] == 108 && rawimage[2] == 111 && rawimage[3] == 107)
+                // The file must reach the copy mark below and its first four bytes must match a
+                // fixed superblock signature, or the file is rejected and FLOK is cleared. The path
+                // stays in txtSB either way, so the program button depends on FLOK and not on the
+                // text.
+                if (rawimage.Length >= 4120 && rawimage[0] == 102 && rawimage[1] == 108 && rawimage[2] == 111 && rawimage[3] == 107)
                 {
                     // If the four bytes at offsets 4116 to 4119 are all 255, the file is taken as
                     // a two-copy superblock. Any other value there means three-copy. This choice
@@ -424,6 +427,7 @@ namespace peltezo
                         {
                             btnPreviousVersion.Enabled = true;
                             btnFactoryVersion.Enabled = false;
+                            _frmMain.ProgramSettings.ImageCopies = ImageCopies.ic2;
                         }
                         
                         _frmMain.ProgramSettings.SuperblockCopies = SuperblockCopies.twoCopy;
@@ -439,6 +443,7 @@ namespace peltezo
                         {
                             btnFactoryVersion.Enabled = true;
                             btnPreviousVersion.Enabled = true;
+                            _frmMain.ProgramSettings.ImageCopies = ImageCopies.ic3;
                         }
                         _frmMain.ProgramSettings.SuperblockCopies = SuperblockCopies.threeCopy;
                         _frmMain.UpdateStatusToScreen("A Valid Three-Copy SuperBlock File was Selected!!");
@@ -469,18 +474,20 @@ namespace peltezo
                 byte[] rawimage = File.ReadAllBytes(ofdAPP_FW.FileName);
                 // This signature differs from the superblock one only in the second byte (119
                 // instead of 108), so a superblock file chosen here is rejected.
-                if (rawimage[0] == 102 && rawimage[1] == 119 && rawimage[2] == 111 && rawimage[3] == 107)
+                if (rawimage.Length >= 4 && rawimage[0] == 102 && rawimage[1] == 119 && rawimage[2] == 111 && rawimage[3] == 107)
                 {
 
                     _frmMain.UpdateStatusToScreen("A Valid Current Version Firmware Image was Selected!!");
                                         
                     FWOK = true;
+                    CurrentFWOK = true;
                     EnableProgramFlashButton();
                 }
                 else
                 {
                     _frmMain.UpdateStatusToScreen("An Invalid Current Version Firmware Image was Selected!!");
                     FWOK = false;
+                    CurrentFWOK = false;
                     EnableProgramFlashButton();
                 }
             }
@@ -497,7 +504,7 @@ namespace peltezo
         txtPreviousVersion.Text = ofdAPP_FW.FileName;
         byte[] rawimage = File.ReadAllBytes(ofdAPP_FW.FileName);
 
-        if (rawimage[0] == 102 && rawimage[1] == 119 && rawimage[2] == 111 && rawimage[3] == 107)
+        if (rawimage.Length >= 4 && rawimage[0] == 102 && rawimage[1] == 119 && rawimage[2] == 111 && rawimage[3] == 107)
         {
           _frmMain.UpdateStatusToScreen("A Valid Previous Version Firmware Image was Selected!!");
           FWOK = true;
@@ -524,7 +531,7 @@ namespace peltezo
         txtFactoryVersion.Text = ofdAPP_FW.FileName;
         byte[] rawimage = File.ReadAllBytes(ofdAPP_FW.FileName);
 
-        if (rawimage[0] == 102 && rawimage[1] == 119 && rawimage[2] == 111 && rawimage[3] == 107)
+        if (rawimage.Length >= 4 && rawimage[0] == 102 && rawimage[1] == 119 && rawimage[2] == 111 && rawimage[3] == 107)
         {
           _frmMain.UpdateStatusToScreen("A Valid Factory Version Firmware Image was Selected!!");
           FWOK = true;
@@ -559,9 +566,10 @@ namespace peltezo
             if (radBtnAll.Enabled == true)
             {
                 if ((currentVersion != "") && (previousVersion != "") && (factoryVersion == "") && (btnPreviousVersion.Enabled == true)) _frmMain.ProgramSettings.ImageCopies = ImageCopies.ic2;
-                // Only all three paths together give ic3. The previous path with no factory path
-                // gives ic2, and only while its picker is enabled.
-                if ((currentVersion != "") && (previousVersion != "") && (factoryVersion != "") && (btnCurrentVersion.Enabled == true)) _frmMain.ProgramSettings.ImageCopies = ImageCopies.ic3;
+                // Only all three paths together give ic3, and only while the factory picker is
+                // enabled. The previous path with no factory path gives ic2, and only while its
+                // picker is enabled.
+                if ((currentVersion != "") && (previousVersion != "") && (factoryVersion != "") && (btnFactoryVersion.Enabled == true)) _frmMain.ProgramSettings.ImageCopies = ImageCopies.ic3;
             }
 
             if (_frmMain.ProgramSettings.Interface == Interface.Uart)
