@@ -279,9 +279,13 @@ namespace soldaLor
 				return;
 			}
 
-			// Expects the bare port number, e.g. "3" rather than "COM3". Non-numeric text throws
-			// FormatException, and negative or oversized values throw OverflowException.
-			chosenComNum = System.Convert.ToUInt32(args[0].ToString()); //Get COM Number from Arguments
+			// Expects the bare port number, e.g. "3" rather than "COM3". Anything else, such as
+			// "COM3" or a negative or oversized value, is reported as an invalid COM port.
+			if (!UInt32.TryParse(args[0].ToString(), out chosenComNum)) //Get COM Number from Arguments
+			{
+				Console.WriteLine("Invalid COM Port. Press any key to Exit.");
+				return;
+			}
 
 			// With FT_LIST_NUMBER_ONLY the driver writes the device count through the first
 			// pointer, and the second argument is unused.
@@ -305,6 +309,7 @@ namespace soldaLor
 					uiStatus = FT_GetComPortNumber(myFTDI.m_hPort, ref comPortNum); //Get the COM Port Number of the USB device
 					if (uiStatus != FT_STATUS.FT_OK)
 					{
+						FT_Close(myFTDI.m_hPort);
 						Console.WriteLine("Failed to Get the COM Port. Press any key to Exit.");
 						return;
 					}
@@ -328,6 +333,7 @@ namespace soldaLor
 							myFTDI.runMode(myFTDI.m_hPort);
 						else
 						{
+							FT_Close(myFTDI.m_hPort);
 							Console.WriteLine("");
 							Console.WriteLine("Invalid Argument(s). Press any key to Exit.");
 							return;
