@@ -265,15 +265,13 @@ namespace soldaLor
 			uint devCnt = 0;
 			myFTDI.fContinue = false;
 
-			void* pvoid;
-
 			if (args.Length == 0)
 			{
 				Console.WriteLine("");
 				Console.WriteLine("Invalid Number of Arguments");
 				return;
 			}
-			else if (args[0].ToString() == "-h" || args[0].ToString() == "-H")
+			else if (args[0] == "-h" || args[0] == "-H")
 			{
 				myFTDI.helpMode();
 				return;
@@ -281,7 +279,7 @@ namespace soldaLor
 
 			// Expects the bare port number, e.g. "3" rather than "COM3". Anything else, such as
 			// "COM3" or a negative or oversized value, is reported as an invalid COM port.
-			if (!UInt32.TryParse(args[0].ToString(), out chosenComNum)) //Get COM Number from Arguments
+			if (!UInt32.TryParse(args[0], out chosenComNum)) //Get COM Number from Arguments
 			{
 				Console.WriteLine("Invalid COM Port. Press any key to Exit.");
 				return;
@@ -289,8 +287,7 @@ namespace soldaLor
 
 			// With FT_LIST_NUMBER_ONLY the driver writes the device count through the first
 			// pointer, and the second argument is unused.
-			pvoid = (void*)&numDevs;
-			uiStatus = FT_ListDevices(pvoid, null, FT_LIST_NUMBER_ONLY); //Get number of connected USB devices
+			uiStatus = FT_ListDevices(&numDevs, null, FT_LIST_NUMBER_ONLY); //Get number of connected USB devices
 
 			if (uiStatus == FT_STATUS.FT_OK && numDevs > 0) //If USB devices are found
 			{
@@ -321,15 +318,14 @@ namespace soldaLor
 						devCnt = numDevs; //Exit For Loop
 
 						FT_SetBaudRate(myFTDI.m_hPort, FT_BAUD_9600); //Set baud Rate to 9600
-						// 3 is FT_PURGE_RX | FT_PURGE_TX (1 | 2).
-						FT_Purge(myFTDI.m_hPort, 3);  /* Purge both Rx and Tx buffers */
+						FT_Purge(myFTDI.m_hPort, FT_PURGE_RX | FT_PURGE_TX);  /* Purge both Rx and Tx buffers */
 						// Both timeouts are in milliseconds: 3000 ms = 3 s.
 						FT_SetTimeouts(myFTDI.m_hPort, 3000, 3000); //Set read timeout and write timeout
 						// The mode flag is examined only after the port is matched. A wrong flag
 						// with a wrong port therefore reports "Invalid COM Port" instead.
-						if (args.Length > 1 && (args[1].ToString() == "-p" || args[1].ToString() == "-P"))
+						if (args.Length > 1 && (args[1] == "-p" || args[1] == "-P"))
 							myFTDI.programMode(myFTDI.m_hPort);
-						else if (args.Length > 1 && (args[1].ToString() == "-r" || args[1].ToString() == "-R"))
+						else if (args.Length > 1 && (args[1] == "-r" || args[1] == "-R"))
 							myFTDI.runMode(myFTDI.m_hPort);
 						else
 						{
@@ -435,7 +431,6 @@ namespace soldaLor
 
 		void helpMode()
 		{
-			Assembly assembly = Assembly.GetExecutingAssembly();
 			Version ver = Assembly.GetExecutingAssembly().GetName().Version; 
 
 			Console.WriteLine("");
