@@ -369,26 +369,26 @@ namespace soldaLor
 
 			Console.WriteLine("Putting the Module in Program Mode...");
 
-			byte maskTest = 0x20;
-			byte enableValue = 0xf0;
+			byte bitMode = 0x20;
+			byte pinMask = 0xf0;
 			// The mask argument packs two nibbles in CBUS bit-bang mode (0x20). The upper nibble
 			// sets pin directions and the lower nibble sets output levels. 0xF0 makes all four
 			// CBUS pins outputs and drives them all low.
-			uiStatus = FT_SetBitMode(ftdi_Handle, enableValue, maskTest);
+			uiStatus = FT_SetBitMode(ftdi_Handle, pinMask, bitMode);
 			// Each level is held for one second before the next change so the board sees a
 			// distinct, settled reset pulse.
 			Thread.Sleep(1000);
 
 			// 0xF4 differs from 0xF0 only in bit 2, so only CBUS2 changes while the other pins
 			// hold their levels.
-			enableValue = 0xf4; // reset Low
-			uiStatus = FT_SetBitMode(m_hPort, enableValue, maskTest);
+			pinMask = 0xf4; // reset Low
+			uiStatus = FT_SetBitMode(m_hPort, pinMask, bitMode);
 			Thread.Sleep(1000);
 
-			enableValue = 0xf0; // reset High
+			pinMask = 0xf0; // reset High
 			// Only this last call's status decides the printed message; the status of the two
 			// earlier calls is overwritten.
-			uiStatus = FT_SetBitMode(m_hPort, enableValue, maskTest);
+			uiStatus = FT_SetBitMode(m_hPort, pinMask, bitMode);
 
 			if (uiStatus != FT_STATUS.FT_OK)
 				Console.WriteLine("Failed to put module into Program Mode");
@@ -406,21 +406,21 @@ namespace soldaLor
 
 			Console.WriteLine("Putting the Module in Run Mode...");
 
-			byte maskTest = 0x20;
+			byte bitMode = 0x20;
 			// 0xF2 (1111 0010) keeps all four pins as outputs with CBUS1 high. That single bit is
 			// all that separates run mode from program mode's 0xF0.
-			byte enableValue = 0xf2;
-			uiStatus = FT_SetBitMode(ftdi_Handle, enableValue, maskTest);
+			byte pinMask = 0xf2;
+			uiStatus = FT_SetBitMode(ftdi_Handle, pinMask, bitMode);
 			Thread.Sleep(1000);
 
 			// 0xF6 = 0xF2 | 0x04: the same CBUS2 toggle as program mode, with CBUS1 still held
 			// high.
-			enableValue = 0xf6; // reset Low
-			uiStatus = FT_SetBitMode(m_hPort, enableValue, maskTest);
+			pinMask = 0xf6; // reset Low
+			uiStatus = FT_SetBitMode(m_hPort, pinMask, bitMode);
 			Thread.Sleep(1000);
 
-			enableValue = 0xf2; // reset High
-			uiStatus = FT_SetBitMode(m_hPort, enableValue, maskTest);
+			pinMask = 0xf2; // reset High
+			uiStatus = FT_SetBitMode(m_hPort, pinMask, bitMode);
 
 			if (uiStatus != FT_STATUS.FT_OK)
 				Console.WriteLine("Failed to put module into Run Mode");
