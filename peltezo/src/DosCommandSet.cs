@@ -29,7 +29,7 @@ namespace peltezo
         /// <summary>
         /// 20 min. converted to m.s.
         /// </summary>
-        private static readonly int _TimeoutExtralongSec = 1000 * 1200;
+        private static readonly int _TimeoutExtralongMS = 1000 * 1200;
 
         /// <summary>
         /// App settings replace the field defaults and are given in seconds, so 30 becomes 30000
@@ -43,7 +43,7 @@ namespace peltezo
             _DosCommandPath = Application.StartupPath + ConfigurationManager.AppSettings["DosCmdPath"];
             _TimeoutLongMS = Convert.ToInt32(ConfigurationManager.AppSettings["TimeoutLongSec"].Trim()) * 1000;
             _TimeoutStdMS = Convert.ToInt32(ConfigurationManager.AppSettings["TimeoutStdSec"].Trim()) * 1000;
-            _TimeoutExtralongSec = Convert.ToInt32(ConfigurationManager.AppSettings["TimeoutExtralongSec"].Trim()) * 1000;
+            _TimeoutExtralongMS = Convert.ToInt32(ConfigurationManager.AppSettings["TimeoutExtralongSec"].Trim()) * 1000;
         }
 
         /// <summary>
@@ -345,17 +345,17 @@ namespace peltezo
             return ret;
         }
         /// <summary>
-        /// arguments must hold, in order, firmware, web config, JSON, FOTA and port. With fewer
-        /// than five it throws ArgumentException. The flash is erased first, then ic decides how
-        /// many configuration copies are written, each paired with the firmware file.
+        /// arguments must hold, in order, superblock, current, previous and factory version and
+        /// port. With fewer than five it throws ArgumentException. The flash is erased first, then
+        /// ic decides how many image copies are written, each paired with the superblock.
         /// </summary>
         public static int ProgramWlanAppsFlash(MethodWithStringsListParam SetUserMessage, GsVersion gs, ImageCopies ic, BRate br, string[] arguments)
         {
             //Assigning the valid arguments values for future calls 
-            String firmwareFile = "";
-            String webConfigFile = "";
-            String jsonFile = "";
-            String fotaFile = "";
+            String superblockFile = "";
+            String currentVersion = "";
+            String previousVersion = "";
+            String factoryVersion = "";
             String port = "";
 
             //General purpose
@@ -365,10 +365,10 @@ namespace peltezo
             //Verifying the arguments values assigment from Main
             try
             {
-                firmwareFile = arguments[0];
-                webConfigFile = arguments[1];
-                jsonFile = arguments[2];
-                fotaFile = arguments[3];
+                superblockFile = arguments[0];
+                currentVersion = arguments[1];
+                previousVersion = arguments[2];
+                factoryVersion = arguments[3];
                 port = arguments[4];
             }
             catch
@@ -416,20 +416,20 @@ namespace peltezo
 
             // Starts at -1, so an ic outside ic1 to ic3 reports failure.
             int r = -1;
-            // One copy, with the web config in slot 1.
+            // One copy, with the current version in slot 1.
             if (ic == ImageCopies.ic1)
             {
                 //Program flash  for GS2011
                 //C1
                 if (br == BRate.br1)
                     commandLineArgs = String.Format(@" -c1 -n1 -1  ""{0}"" -2 ""{1}"" {2} -v",
-                                                            webConfigFile, firmwareFile, port);
+                                                            currentVersion, superblockFile, port);
                 if (br == BRate.br9)
                     commandLineArgs = String.Format(@" -c1 -n1 -1  ""{0}"" -2 ""{1}"" {2} -x -v",
-                                                            webConfigFile, firmwareFile, port);
+                                                            currentVersion, superblockFile, port);
                 if (br == BRate.sc1)
                     commandLineArgs = String.Format(@" -c1 -n1 -1  ""{0}"" -2 ""{1}"" -v",
-                                                            webConfigFile, firmwareFile);
+                                                            currentVersion, superblockFile);
 
                 // A null callback hides the flasher output. Programming uses the long timeout,
                 // while erase uses the standard one.
@@ -437,20 +437,20 @@ namespace peltezo
                                                             commandLineArgs, _TimeoutLongMS, null);
             }
 
-            // Two copies: JSON in slot 1 and web config in slot 2.
+            // Two copies: previous version in slot 1 and current version in slot 2.
             if (ic == ImageCopies.ic2)
             {
                 //Program flash  for GS2011
                 //C2
                 if (br == BRate.br1)
                     commandLineArgs = String.Format(@" -c1 -n1 -1  ""{0}"" -2 ""{1}"" {2} -v",
-                                                            jsonFile, firmwareFile, port);
+                                                            previousVersion, superblockFile, port);
                 if (br == BRate.br9)
                     commandLineArgs = String.Format(@" -c1 -n1 -1  ""{0}"" -2 ""{1}"" {2} -x -v",
-                                                            jsonFile, firmwareFile, port);
+                                                            previousVersion, superblockFile, port);
                 if (br == BRate.sc1)
                     commandLineArgs = String.Format(@" -c1 -n1 -1  ""{0}"" -2 ""{1}"" -v",
-                                                            jsonFile, firmwareFile);
+                                                            previousVersion, superblockFile);
 
                 r = runCommandLineAsyncWithUpdate(new List<string>(), _DosCommandPath + @"peltezo.exe",
                                                             commandLineArgs, _TimeoutLongMS, null);
@@ -461,34 +461,34 @@ namespace peltezo
                 {
                     if (br == BRate.br1)
                         commandLineArgs = String.Format(@" -c2 -n2 -1  ""{0}"" -2 ""{1}"" {2} -v",
-                                                                webConfigFile, firmwareFile, port);
+                                                                currentVersion, superblockFile, port);
                     if (br == BRate.br9)
                         commandLineArgs = String.Format(@" -c2 -n2 -1  ""{0}"" -2 ""{1}"" {2} -x -v",
-                                                                webConfigFile, firmwareFile, port);
+                                                                currentVersion, superblockFile, port);
                     if (br == BRate.sc1)
                         commandLineArgs = String.Format(@" -c2 -n2 -1  ""{0}"" -2 ""{1}"" -v",
-                                                                webConfigFile, firmwareFile);
+                                                                currentVersion, superblockFile);
 
                     r = runCommandLineAsyncWithUpdate(new List<string>(), _DosCommandPath + @"peltezo.exe",
                                                                 commandLineArgs, _TimeoutLongMS, null);
                 }
             }
 
-            // Three copies: FOTA in slot 1, JSON in slot 2 and web config in slot 3. Each step
-            // runs only after the previous one returned 0.
+            // Three copies: factory version in slot 1, previous in slot 2 and current in slot 3.
+            // Each step runs only after the previous one returned 0.
             if (ic == ImageCopies.ic3)
             {
                 //Program flash  for GS2011
                 //C3
                 if (br == BRate.br1)
                     commandLineArgs = String.Format(@" -c1 -n1 -1  ""{0}"" -2 ""{1}"" {2} -v",
-                                                            fotaFile, firmwareFile, port);
+                                                            factoryVersion, superblockFile, port);
                 if (br == BRate.br9)
                     commandLineArgs = String.Format(@" -c1 -n1 -1  ""{0}"" -2 ""{1}"" {2} -x -v",
-                                                            fotaFile, firmwareFile, port);
+                                                            factoryVersion, superblockFile, port);
                 if (br == BRate.sc1)
                     commandLineArgs = String.Format(@" -c1 -n1 -1  ""{0}"" -2 ""{1}"" -v",
-                                                            fotaFile, firmwareFile);
+                                                            factoryVersion, superblockFile);
 
                 r = runCommandLineAsyncWithUpdate(new List<string>(), _DosCommandPath + @"peltezo.exe",
                                                             commandLineArgs, _TimeoutLongMS, null);
@@ -497,13 +497,13 @@ namespace peltezo
                 {
                     if (br == BRate.br1)
                         commandLineArgs = String.Format(@" -c2 -n2 -1  ""{0}"" -2 ""{1}"" {2} -v",
-                                                                jsonFile, firmwareFile, port);
+                                                                previousVersion, superblockFile, port);
                     if (br == BRate.br9)
                         commandLineArgs = String.Format(@" -c2 -n2 -1  ""{0}"" -2 ""{1}"" {2} -x -v",
-                                                                jsonFile, firmwareFile, port);
+                                                                previousVersion, superblockFile, port);
                     if (br == BRate.sc1)
                         commandLineArgs = String.Format(@" -c2 -n2 -1  ""{0}"" -2 ""{1}"" -v",
-                                                                jsonFile, firmwareFile);
+                                                                previousVersion, superblockFile);
 
                     r = runCommandLineAsyncWithUpdate(new List<string>(), _DosCommandPath + @"peltezo.exe",
                                                                 commandLineArgs, _TimeoutLongMS, null);
@@ -513,13 +513,13 @@ namespace peltezo
                     {
                         if (br == BRate.br1)
                             commandLineArgs = String.Format(@" -c3 -n3 -1  ""{0}"" -2 ""{1}"" {2} -v",
-                                                                    webConfigFile, firmwareFile, port);
+                                                                    currentVersion, superblockFile, port);
                         if (br == BRate.br9)
                             commandLineArgs = String.Format(@" -c3 -n3 -1  ""{0}"" -2 ""{1}"" {2} -x -v",
-                                                                    webConfigFile, firmwareFile, port);
+                                                                    currentVersion, superblockFile, port);
                         if (br == BRate.sc1)
                             commandLineArgs = String.Format(@" -c3 -n3 -1  ""{0}"" -2 ""{1}"" -v",
-                                                                    webConfigFile, firmwareFile);
+                                                                    currentVersion, superblockFile);
 
                         r = runCommandLineAsyncWithUpdate(new List<string>(), _DosCommandPath + @"peltezo.exe",
                                                                     commandLineArgs, _TimeoutLongMS, null);

@@ -549,7 +549,7 @@ namespace peltezo
         // ACTIONS ///////////////////////////////////////////////////////////
         private void ProgrammFlash()
 		{
-            string firmwareFile = txtSB.Text; //superblock
+            string superblockFile = txtSB.Text;
 			string currentVersion = txtCurrentVersion.Text; //or current firmware
 			string previousVersion = txtPreviousVersion.Text;
             string factoryVersion = txtFactoryVersion.Text;
@@ -580,7 +580,7 @@ namespace peltezo
 				// factory, then the port switch. The last is the port with "COM" removed, e.g.
 				// "COM12" gives "-S12". An unused image path is passed as an empty string.
 				_programFileGsDelegate.BeginInvoke(_frmMain.UpdateStatusToScreenBatch, _frmMain.ProgramSettings.GsVersion,_frmMain.ProgramSettings.ImageCopies, _frmMain.ProgramSettings.BRate,
-                    new string[] { firmwareFile, currentVersion, previousVersion, factoryVersion, string.Format("-S{0}", string.Format("{0}", _frmMain.ProgramSettings.Port.Replace("COM", ""))) }, CallBackApps, null);
+                    new string[] { superblockFile, currentVersion, previousVersion, factoryVersion, string.Format("-S{0}", string.Format("{0}", _frmMain.ProgramSettings.Port.Replace("COM", ""))) }, CallBackApps, null);
 			}
 			else if (_frmMain.ProgramSettings.Interface == Interface.Spi)
 			{
@@ -589,7 +589,7 @@ namespace peltezo
 				// SPI keeps the same five-entry layout but passes an empty string in place of the
 				// port switch.
 				_programFileGsDelegate.BeginInvoke(_frmMain.UpdateStatusToScreenBatch, _frmMain.ProgramSettings.GsVersion, _frmMain.ProgramSettings.ImageCopies, _frmMain.ProgramSettings.BRate, 
-                    new string[] { firmwareFile, currentVersion, previousVersion, factoryVersion, "" }, CallBackApps, null);
+                    new string[] { superblockFile, currentVersion, previousVersion, factoryVersion, "" }, CallBackApps, null);
             }
 			else
 			{
