@@ -159,10 +159,7 @@ namespace peltezo
                             }
                             if (SetUserMessage != null)
                             {
-                                if (SetUserMessage != null)
-                                {
-                                    SetUserMessage(new List<string> { "-------- Time out and Aborted --------", "" });
-                                }
+                                SetUserMessage(new List<string> { "-------- Time out and Aborted --------", "" });
                             }
                         }
                     }
@@ -256,13 +253,12 @@ namespace peltezo
                             }
 
                             //Error message to UI
-                            int exitCode = Constants.FAIL_RET;
                             List<String> userMessages = new List<string>();
                             userMessages.Add(string.Format("{0}  {1}", cmdPath, args));
 
                             // The command line goes in the error slot so the caller can report
                             // what timed out.
-                            result = new Tuple<int, List<string>, List<string>>(exitCode, null, userMessages);
+                            result = new Tuple<int, List<string>, List<string>>(Constants.FAIL_RET, null, userMessages);
                         }
                     }
                 }
@@ -414,8 +410,8 @@ namespace peltezo
             exitCode = runCommandLineAsyncWithUpdate(new List<string>(), _DosCommandPath + @"peltezo.exe",
                                                                 commandLineArgs, _TimeoutStdMS, null);
 
-            // Starts at -1, so an ic outside ic1 to ic3 reports failure.
-            int r = -1;
+            // Starts at FAIL_RET, so an ic outside ic1 to ic3 reports failure.
+            int r = Constants.FAIL_RET;
             // One copy, with the current version in slot 1.
             if (ic == ImageCopies.ic1)
             {

@@ -388,7 +388,7 @@ namespace peltezo
                 // The UART port is passed as "-S" plus the port name with "COM" removed, e.g.
                 // "COM7" gives "-S7". The value comes from cbPort.Text, while ProgrammFlash and
                 // EraseFlash read ProgramSettings.Port.
-                _checkConnectionDelegate.BeginInvoke(_frmMain.UpdateStatusToScreenBatch, _frmMain.ProgramSettings.GsVersion, _frmMain.ProgramSettings.BRate, string.Format("-S{0}", string.Format("{0}", cbPort.Text.Replace("COM", ""))), CallBack, null);
+                _checkConnectionDelegate.BeginInvoke(_frmMain.UpdateStatusToScreenBatch, _frmMain.ProgramSettings.GsVersion, _frmMain.ProgramSettings.BRate, string.Format("-S{0}", cbPort.Text.Replace("COM", "")), CallBack, null);
 			}
 			else if (_frmMain.ProgramSettings.Interface == Interface.Spi)
 			{
@@ -580,7 +580,7 @@ namespace peltezo
 				// factory, then the port switch. The last is the port with "COM" removed, e.g.
 				// "COM12" gives "-S12". An unused image path is passed as an empty string.
 				_programFileGsDelegate.BeginInvoke(_frmMain.UpdateStatusToScreenBatch, _frmMain.ProgramSettings.GsVersion,_frmMain.ProgramSettings.ImageCopies, _frmMain.ProgramSettings.BRate,
-                    new string[] { superblockFile, currentVersion, previousVersion, factoryVersion, string.Format("-S{0}", string.Format("{0}", _frmMain.ProgramSettings.Port.Replace("COM", ""))) }, CallBackApps, null);
+                    new string[] { superblockFile, currentVersion, previousVersion, factoryVersion, string.Format("-S{0}", _frmMain.ProgramSettings.Port.Replace("COM", "")) }, CallBackApps, null);
 			}
 			else if (_frmMain.ProgramSettings.Interface == Interface.Spi)
 			{
@@ -609,7 +609,7 @@ namespace peltezo
 
 				_programFileGsDelegate = new ProgramFileWithGsDelegate(DosCommandSet.EraseInternalFlash);
 				_programFileGsDelegate.BeginInvoke(this._frmMain.UpdateStatusToScreenBatch, _frmMain.ProgramSettings.GsVersion, 
-                    _frmMain.ProgramSettings.ImageCopies, _frmMain.ProgramSettings.BRate, new string[] { string.Format("-S{0}", string.Format("{0}", _frmMain.ProgramSettings.Port.Replace("COM", ""))) }, CallBackErase, null);
+                    _frmMain.ProgramSettings.ImageCopies, _frmMain.ProgramSettings.BRate, new string[] { string.Format("-S{0}", _frmMain.ProgramSettings.Port.Replace("COM", "")) }, CallBackErase, null);
 			}
 			else if (_frmMain.ProgramSettings.Interface == Interface.Spi)
 			{
@@ -643,9 +643,9 @@ namespace peltezo
 		{
 			try
 			{
-				// Any result other than -1 counts as success. An exception thrown by the worker
-				// comes back out of EndInvoke and is shown through ShowNOK.
-				if (_programFileGsDelegate.EndInvoke(ar) != -1)
+				// Any result other than FAIL_RET counts as success. An exception thrown by the
+				// worker comes back out of EndInvoke and is shown through ShowNOK.
+				if (_programFileGsDelegate.EndInvoke(ar) != Constants.FAIL_RET)
 				{
 					BeginInvoke(new MethodWithStringsListParam(ShowOK), new List<string> { "Finished Programming Module Flash !!!", "" });
 				}
@@ -664,7 +664,7 @@ namespace peltezo
 		{
 			try
 			{
-				if (_programFileGsDelegate.EndInvoke(ar) != -1)
+				if (_programFileGsDelegate.EndInvoke(ar) != Constants.FAIL_RET)
 				{
 					BeginInvoke(new MethodWithStringsListParam(ShowOK), new List<string> { "Finished Erasing Module Flash !!!", "" });
 				}
@@ -754,7 +754,7 @@ namespace peltezo
 		/// </summary>
 		private void CallBack(IAsyncResult ar)
 		{
-			int connectionResult = -1;
+			int connectionResult = Constants.FAIL_RET;
 			string mac = "";
 			string moduleType = "";
 			string moduleVersion = "";
@@ -768,9 +768,9 @@ namespace peltezo
 				moduleVersion = result.Item3;
 				mac = result.Item4;
 
-				// Here only a result of exactly 1 means success. The flash callbacks instead treat
-				// everything except -1 as success.
-				if (connectionResult == 1)
+				// Here only SUCCESS means success. The flash callbacks instead treat everything
+				// except FAIL_RET as success.
+				if (connectionResult == Constants.SUCCESS)
 				{
                     _frmMain.updateAllModuleSpecifications(moduleType, moduleVersion, mac);
 					BeginInvoke(new MethodWithStringsListParam(ShowOK), new List<string> { "Connection OK!", "" });
