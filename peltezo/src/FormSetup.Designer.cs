@@ -31,7 +31,7 @@ namespace peltezo
 			this.txtModuleType = new System.Windows.Forms.TextBox();
 			this.lblModuleType = new System.Windows.Forms.Label();
 			this.groupBoxProgram = new System.Windows.Forms.GroupBox();
-			this.lblFaactoryVersion = new System.Windows.Forms.Label();
+			this.lblFactoryVersion = new System.Windows.Forms.Label();
 			this.lblPreviousVersion = new System.Windows.Forms.Label();
 			this.btnFactoryVersion = new System.Windows.Forms.Button();
 			this.btnPreviousVersion = new System.Windows.Forms.Button();
@@ -201,7 +201,7 @@ namespace peltezo
 			this.groupBoxProgram.AutoSize = true;
 			this.groupBoxProgram.Controls.Add(this.radBtnAll);
 			this.groupBoxProgram.Controls.Add(this.radBtnOne);
-			this.groupBoxProgram.Controls.Add(this.lblFaactoryVersion);
+			this.groupBoxProgram.Controls.Add(this.lblFactoryVersion);
 			this.groupBoxProgram.Controls.Add(this.lblPreviousVersion);
 			this.groupBoxProgram.Controls.Add(this.btnFactoryVersion);
 			this.groupBoxProgram.Controls.Add(this.btnPreviousVersion);
@@ -223,14 +223,14 @@ namespace peltezo
 			this.groupBoxProgram.TabStop = false;
 			this.groupBoxProgram.Text = "Program Board";
 			// 
-			// lblFaactoryVersion
+			// lblFactoryVersion
 			// 
-			this.lblFaactoryVersion.Location = new System.Drawing.Point(3, 147);
-			this.lblFaactoryVersion.MaximumSize = new System.Drawing.Size(400, 20);
-			this.lblFaactoryVersion.Name = "lblFaactoryVersion";
-			this.lblFaactoryVersion.Size = new System.Drawing.Size(123, 20);
-			this.lblFaactoryVersion.TabIndex = 30;
-			this.lblFaactoryVersion.Text = "Factory FW Version";
+			this.lblFactoryVersion.Location = new System.Drawing.Point(3, 147);
+			this.lblFactoryVersion.MaximumSize = new System.Drawing.Size(400, 20);
+			this.lblFactoryVersion.Name = "lblFactoryVersion";
+			this.lblFactoryVersion.Size = new System.Drawing.Size(123, 20);
+			this.lblFactoryVersion.TabIndex = 30;
+			this.lblFactoryVersion.Text = "Factory FW Version";
 			// 
 			// lblPreviousVersion
 			// 
@@ -495,7 +495,7 @@ namespace peltezo
 		private System.Windows.Forms.RadioButton radBtnBR9;
 		private System.Windows.Forms.RadioButton radBtnBR1;
 		private System.Windows.Forms.ToolTip toolTip;
-		private System.Windows.Forms.Label lblFaactoryVersion;
+		private System.Windows.Forms.Label lblFactoryVersion;
 		private System.Windows.Forms.Label lblPreviousVersion;
 		private System.Windows.Forms.Button btnFactoryVersion;
 		private System.Windows.Forms.Button btnPreviousVersion;

@@ -386,7 +386,7 @@ namespace peltezo
 			if (_frmMain.ProgramSettings.Interface == Interface.Uart)
 			{
                 // The UART port is passed as "-S" plus the port name with "COM" removed, e.g.
-                // "COM7" gives "-S7". The value comes from cbPort.Text, while ProgrammFlash and
+                // "COM7" gives "-S7". The value comes from cbPort.Text, while ProgramFlash and
                 // EraseFlash read ProgramSettings.Port.
                 _checkConnectionDelegate.BeginInvoke(_frmMain.UpdateStatusToScreenBatch, _frmMain.ProgramSettings.GsVersion, _frmMain.ProgramSettings.BRate, string.Format("-S{0}", cbPort.Text.Replace("COM", "")), CallBack, null);
 			}
@@ -547,7 +547,7 @@ namespace peltezo
     }
 
         // ACTIONS ///////////////////////////////////////////////////////////
-        private void ProgrammFlash()
+        private void ProgramFlash()
 		{
             string superblockFile = txtSB.Text;
 			string currentVersion = txtCurrentVersion.Text; //or current firmware
@@ -627,7 +627,7 @@ namespace peltezo
 
 		private void btnProgramFlash_Click(object sender, EventArgs e)
 		{
-			ProgrammFlash();
+			ProgramFlash();
 		}
 
 		private void btnEraseFlash_Click(object sender, EventArgs e)
