@@ -11,7 +11,8 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// G3 to G7 and the rules they rest on, run against the flasher stand-in in flasher\.
+	/// Check Connection, the file pickers, Erase Only and Erase and Program, and the rules they
+	/// rest on, run against the flasher stand-in in flasher\.
 	/// </summary>
 	public class FlashTests : IDisposable
 	{
@@ -63,7 +64,7 @@ namespace Tests
 			return main;
 		}
 
-		// G3: the bridge answers 0x415050 (4280400), which reaches DosCommandSet under Linux as its
+		// The bridge answers 0x415050 (4280400), which reaches DosCommandSet under Linux as its
 		// low 8 bits, 0x50: so the check fails here.
 		[Fact]
 		public void CheckConnectionRunsTheBridgeAndHereShowsTheChecklist()
@@ -82,7 +83,6 @@ namespace Tests
 			}
 		}
 
-		// G4
 		[Fact]
 		public void ATwoCopySuperblockIsTakenAndSaidSo()
 		{
@@ -96,7 +96,6 @@ namespace Tests
 			}
 		}
 
-		// G5
 		[Fact]
 		public void MultipleImagesOpenThePickersThatTheSuperblocksCopiesAllow()
 		{
@@ -129,7 +128,6 @@ namespace Tests
 			}
 		}
 
-		// G6
 		[Fact]
 		public void EraseOnlyErasesTheModulesFlash()
 		{
@@ -145,7 +143,6 @@ namespace Tests
 			}
 		}
 
-		// G7
 		[Fact]
 		public void EraseAndProgramWritesTheImageWithTheSuperblock()
 		{

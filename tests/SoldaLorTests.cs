@@ -7,7 +7,7 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// S1 to S4: soldaLor.exe run as a process, with the FTD2XX stand-in beside it.
+	/// soldaLor.exe run as a process, with the FTD2XX stand-in beside it.
 	/// </summary>
 	public class SoldaLorTests
 	{
@@ -31,7 +31,6 @@ namespace Tests
 			}
 		}
 
-		// S1
 		[Fact]
 		public void HelpShowsTheVersion()
 		{
@@ -39,7 +38,6 @@ namespace Tests
 			Assert.Contains(String.Format("soldaLor ver. {0}.{1}", version.Major, version.Minor), Run("", "-h").Item1);
 		}
 
-		// S2
 		[Fact]
 		public void ProgramModePulsesF0F4F0InCbusBitBangMode()
 		{
@@ -49,7 +47,6 @@ namespace Tests
 			Assert.Equal(new[] { "FTD2XX stand-in: COM7 pins 0xF0 mode 0x20", "FTD2XX stand-in: COM7 pins 0xF4 mode 0x20", "FTD2XX stand-in: COM7 pins 0xF0 mode 0x20" }, run.Item2);
 		}
 
-		// S3
 		[Fact]
 		public void RunModePulsesF2F6F2InCbusBitBangMode()
 		{
@@ -59,7 +56,6 @@ namespace Tests
 			Assert.Equal(new[] { "FTD2XX stand-in: COM7 pins 0xF2 mode 0x20", "FTD2XX stand-in: COM7 pins 0xF6 mode 0x20", "FTD2XX stand-in: COM7 pins 0xF2 mode 0x20" }, run.Item2);
 		}
 
-		// S4
 		[Fact]
 		public void ErrorsAreReportedAndNoPinIsTouched()
 		{

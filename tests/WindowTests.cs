@@ -12,7 +12,6 @@ namespace Tests
 {
 	public class WindowTests
 	{
-		// G1
 		[Fact]
 		public void StartShowsTheSetupPageInsideTheWindowWithItsSettings()
 		{
@@ -26,7 +25,6 @@ namespace Tests
 			}
 		}
 
-		// G2
 		[Fact]
 		public void SpiStoresPort0AndSc1AndUartTakesAPortAndTheBaudChoice()
 		{
@@ -56,7 +54,6 @@ namespace Tests
 			}
 		}
 
-		// G8
 		[Fact]
 		public void RefreshClearsTheModuleAndPortAndRereadsThePorts()
 		{
@@ -81,7 +78,6 @@ namespace Tests
 			}
 		}
 
-		// G9
 		[Fact]
 		public void MessagesFromAWorkerThreadReachTheLogOnTheWindowsThread()
 		{
